@@ -95,6 +95,10 @@ namespace Survival.Windows.Panels
         /// </summary>
         public void Listen()
         {
+            _selection.Listen(Refresh);
+            _selection.Register(_belt, _inventory);
+            _view.Listen(OnBelt, OnInventory);
+            _onPause.Fire(true);
         }
         
         /// <summary>
@@ -102,7 +106,7 @@ namespace Survival.Windows.Panels
         /// </summary>
         public void Unlisten()
         {
-            _selection.Unlisten(_view.Refresh);
+            _selection.Unlisten(Refresh);
             _selection.Unregister(_belt, _inventory);
             _view.Unlisten();
             _onPause.Fire(false);

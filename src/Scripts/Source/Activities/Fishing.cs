@@ -1,0 +1,9 @@
+namespace Survival.Activities
+{
+    /// <summary>
+    /// Рыбалка.
+    /// </summary>
+    public class Fishing
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Controllers
+{
+    /// <summary>
+    /// Менеджер статуса игрока.
+    /// </summary>
+    public class PlayerStatusManager
+    {
+    }
+}

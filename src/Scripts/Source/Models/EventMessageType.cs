@@ -1,0 +1,12 @@
+namespace Survival.Models
+{
+    /// <summary>
+    /// Вид сообщения о событии.
+    /// </summary>
+    public enum EventMessageType
+    {
+        Start,
+        Finish,
+        Timer
+    }
+}

@@ -1,0 +1,13 @@
+namespace Survival.Models
+{
+    /// <summary>
+    /// Что открыто на экране.
+    /// </summary>
+    public enum ScreenState
+    {
+        None,
+        Pause,
+        Backpack,
+        Crafting
+    }
+}

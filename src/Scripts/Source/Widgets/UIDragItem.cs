@@ -1,0 +1,9 @@
+namespace Survival.Widgets
+{
+    /// <summary>
+    /// Перетаскиваемый предмет под пальцем.
+    /// </summary>
+    public class UIDragItem
+    {
+    }
+}

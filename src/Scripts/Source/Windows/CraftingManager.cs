@@ -1,0 +1,11 @@
+using Acme.Gui.Controllers;
+
+namespace Survival.Windows
+{
+    /// <summary>
+    /// Окно рецептов.
+    /// </summary>
+    public class CraftingManager : WindowManager
+    {
+    }
+}

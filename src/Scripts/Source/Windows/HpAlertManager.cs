@@ -1,0 +1,11 @@
+using Acme.Gui.Controllers;
+
+namespace Survival.Windows
+{
+    /// <summary>
+    /// Предупреждение о здоровье.
+    /// </summary>
+    public class HpAlertManager : WindowManager
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Acme.Gui.Controllers;
+
+namespace Survival.Windows
+{
+    /// <summary>
+    /// Предупреждение о голоде или жажде.
+    /// </summary>
+    public class ThirstHungerAlertManager : WindowManager
+    {
+    }
+}

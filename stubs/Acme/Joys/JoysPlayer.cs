@@ -1,0 +1,10 @@
+// Заглушка библиотеки Acme.Joys: джойстики игрока.
+namespace Acme.Joys
+{
+    /// <summary>
+    /// Ввод игрока.
+    /// </summary>
+    public class JoysPlayer
+    {
+    }
+}

@@ -1,0 +1,20 @@
+// Заглушка движка Unity: Vector3.
+namespace UnityEngine
+{
+    /// <summary>
+    /// Точка в пространстве.
+    /// </summary>
+    public struct Vector3
+    {
+        public float x;
+        public float y;
+        public float z;
+
+        public Vector3(float x, float y, float z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+    }
+}
