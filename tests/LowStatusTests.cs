@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Survival.Windows;
 using Things.Models;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Survival.Tests
@@ -52,10 +53,20 @@ namespace Survival.Tests
         }
 
         [Fact]
-        public void NoAlertAfterTheTutorial()
+        public void NoAlertWhileFishingSwimmingOrAfterTheTutorial()
         {
-            _game.SaveGame.GetPlayer().IsDoneTutorial = true;
+            _game.Update();
+            _game.ControlsView.OnPointerDown(new PointerEventData());
             _game.PlayerStatus.Health.Value = 10;
+            _game.Update();
+            Assert.Null(_game.WindowsController.Opened);
+
+            _game.Swimming.Fire(true);
+            _game.Update();
+            Assert.Null(_game.WindowsController.Opened);
+
+            _game.Swimming.Fire(false);
+            _game.SaveGame.GetPlayer().IsDoneTutorial = true;
             _game.Update();
             Assert.Null(_game.WindowsController.Opened);
         }

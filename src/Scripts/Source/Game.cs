@@ -100,8 +100,9 @@ namespace Survival
             lowStatus.Initialize();
 
             var bobber = new HudFishingBobber(BobberView, Swimming, Statistics);
+            var fishing = new Fishing(bobber, BobberView, statisticsAdd, Swimming);
             var localization = new LocalizationManager(new Dictionary<(string, string), string> { { ("Dublon", "Name"), "дублонов" } });
-            var controls = new HudControlsManager(ControlsView, new JoysPlayer(), new PlayerStatusManager(), Analytics, new List<IActivity>(), Swimming, new HudControlsManager.Transitions(WindowsController), HideBeltBar,
+            var controls = new HudControlsManager(ControlsView, new JoysPlayer(), new PlayerStatusManager(), Analytics, new List<IActivity> { fishing }, Swimming, new HudControlsManager.Transitions(WindowsController), HideBeltBar,
                 new ScreenStateChange(), SaveGame, AddSpecialItem, RemoveSpecialItem, Advertise, new BannerController(), localization, statisticsAdd, Statistics, observers, ScreenMessage, new LevelManager());
 
             WindowsController.ShowHud(transform, controls, new HudDamageManager(DamageView, Damage, DamageWithPosition), bobber);
