@@ -1,6 +1,5 @@
 using System.Linq;
 using Acme.Advertising.Enums;
-using Survival;
 using Survival.Models;
 using Survival.Views.PrimitiveView.Models;
 using Survival.Windows;
