@@ -146,13 +146,13 @@ namespace Survival.Windows.Panels
         {
             if (item.OnConsume.Hunger > 0)
             {
-                foreach (var VARIABLE in _params)
+                foreach (var param in _params)
                 {
-                    if (VARIABLE.EventParam.Status == "Hunger")
+                    if (param.EventParam.Status == "Hunger")
                     {
-                        if (_statusPlayer.Hunger.Normalized() + (item.OnConsume.Hunger / 100f) > VARIABLE.EventParam.Value)
+                        if (_statusPlayer.Hunger.Normalized() + (item.OnConsume.Hunger / 100f) > param.EventParam.Value)
                         {
-                            VARIABLE.IsHappen = false;
+                            param.IsHappen = false;
                         }
                     }
                 }
@@ -163,13 +163,13 @@ namespace Survival.Windows.Panels
             
             if (item.OnConsume.Thirst > 0)
             {
-                foreach (var VARIABLE in _params)
+                foreach (var param in _params)
                 {
-                    if (VARIABLE.EventParam.Status == "Thirst")
+                    if (param.EventParam.Status == "Thirst")
                     {
-                        if (_statusPlayer.Thirst.Normalized() + (item.OnConsume.Thirst / 100f) > VARIABLE.EventParam.Value)
+                        if (_statusPlayer.Thirst.Normalized() + (item.OnConsume.Thirst / 100f) > param.EventParam.Value)
                         {
-                            VARIABLE.IsHappen = false;
+                            param.IsHappen = false;
                         }
                     }
                 }
@@ -198,12 +198,12 @@ namespace Survival.Windows.Panels
         /// </summary>
         private void CheckStatusForEvents(Status status)
         {
-            foreach (var VARIABLE in _params)
+            foreach (var param in _params)
             {
-                if (status.Uid == VARIABLE.EventParam.Status && status.Normalized() <= VARIABLE.EventParam.Value && !VARIABLE.IsHappen)
+                if (status.Uid == param.EventParam.Status && status.Normalized() <= param.EventParam.Value && !param.IsHappen)
                 {
-                    _eventMessage.Fire(string.Format("{0}{1}", VARIABLE.EventParam.Status, VARIABLE.EventParam.MessageKey), EventMessageType.Timer);
-                    VARIABLE.IsHappen = true;
+                    _eventMessage.Fire(string.Format("{0}{1}", param.EventParam.Status, param.EventParam.MessageKey), EventMessageType.Timer);
+                    param.IsHappen = true;
                     return;
                 }
             }
@@ -217,11 +217,11 @@ namespace Survival.Windows.Panels
             if (_isShow)
                 return;
                 
-            foreach (var VARIABLE in _params)
+            foreach (var param in _params)
             {
-                if (status.Uid == VARIABLE.EventParam.Status && status.Normalized() <= 0)
+                if (status.Uid == param.EventParam.Status && status.Normalized() <= 0)
                 {
-                    _eventMessage.Fire(string.Format("{0}0", VARIABLE.EventParam.Status), EventMessageType.Start);
+                    _eventMessage.Fire(string.Format("{0}0", param.EventParam.Status), EventMessageType.Start);
                     _isShow = true;
                     return;
                 }
