@@ -311,10 +311,10 @@ namespace Survival.Windows.Panels
         /// <summary>
         /// Добавляет специальный предмет. В данном случае Дублон.
         /// </summary>
-        /// <param name="obj">Параметр.</param>
-        private void OnAddSpecial(string obj)
+        /// <param name="item">Параметр.</param>
+        private void OnAddSpecial(string item)
         {
-            if (obj != "Dublon")
+            if (item != "Dublon")
             {
                 return;
             }
@@ -341,9 +341,9 @@ namespace Survival.Windows.Panels
         /// <summary>
         /// Обработка результата просмотра рекламы.
         /// </summary>
-        private void OnCompleteVideo(AdvertiseResult obj)
+        private void OnCompleteVideo(AdvertiseResult result)
         {
-            if (obj == AdvertiseResult.Finished)
+            if (result == AdvertiseResult.Finished)
             {
                 var count = 0;
                 if (_firstChest)
@@ -504,7 +504,7 @@ namespace Survival.Windows.Panels
         /// <summary>
         /// Сброс текущей активности при смене состояния плавания.
         /// </summary>
-        private void OnSwimming(bool obj)
+        private void OnSwimming(bool isSwim)
         {
             if (_currentLerp != null)
             {

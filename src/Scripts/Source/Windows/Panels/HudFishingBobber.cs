@@ -68,7 +68,7 @@ namespace Survival.Windows.Panels
         {
             _view = view;
             _onSwimming = onSwimming;
-            if ((int)statisticsManager.Get("player.fishCaught") < 2)
+            if (statisticsManager.Get("player.fishCaught") < 2)
             {
                 _firstFishing = true;
             }
@@ -177,9 +177,9 @@ namespace Survival.Windows.Panels
         /// <summary>
         /// Определяем поймана или нет рыба.
         /// </summary>
-        void OnCatch(bool cond)
+        void OnCatch(bool caught)
         {
-            OnCatchAction.Invoke(cond);
+            OnCatchAction.Invoke(caught);
         }
 
         /// <summary>
